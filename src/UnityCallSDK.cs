@@ -19,7 +19,7 @@ public class UnityCallSDK : MonoBehaviour
     public static int ReliveNum;
 
     public static int adid;
-    public static bool banner30;
+    public static bool banner30 = true;
     public static bool banner60;
     public static string bannerid;
     public float bannerTime30;
@@ -223,6 +223,11 @@ public class UnityCallSDK : MonoBehaviour
     public void GetCompanyName(string _companyName)
     {
         this.companyName = _companyName;
+    }
+
+    public void GetChannel(string _channel)
+    {
+        channel = _channel;
     }
 
     //有返回值

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MenuController1 : MonoBehaviour {
+	public GameObject Unlocklevel ;
+	public GameObject compaign1 ;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SettingAnimationLoader : MonoBehaviour {
+	public void stopSettinganimation(){
+		gameObject.SetActive(false);
+	}
+}
