@@ -77,8 +77,11 @@ public static class Program
 			Text text = o.GetComponent<Text>();
 			InputField input = o.GetComponent<InputField>();
 			Image image = o.GetComponent<Image>();
+			GUITexture texture = o.GetComponent<GUITexture>();
+			RectTransform rect = o.GetComponent<RectTransform>();
 			Console.WriteLine("  " + path + (text != null ? " text \"" + text.text.Replace("\n", "\\n") + "\"" + (text.color.a > 0 ? " " + text.color : "") : "")
-				+ (input != null ? " input \"" + input.text + "\"" : "") + (image != null && image.sprite != null ? " sprite " + image.sprite.name : ""));
+				+ (input != null ? " input \"" + input.text + "\"" : "") + (image != null && image.sprite != null ? " sprite " + image.sprite.name : "")
+				+ (texture != null ? " texture " + texture.texture.name : "") + (rect != null ? " size " + rect.sizeDelta.x + " x " + rect.sizeDelta.y : ""));
 		}
 		foreach (string label in Engine.Labels) Console.WriteLine("  label \"" + label + "\"");
 		foreach (var button in Engine.Buttons) Console.WriteLine("  button " + button.Key + " at " + button.Value);

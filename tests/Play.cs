@@ -1,28 +1,25 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using com.xstargame.sdk;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Plays the example's scenes from the start-up, with the engine and the statics the jobs touch reset.</summary>
+/// <summary>Plays the example's scenes from the start-up, with the engine, the SDK stand-in and the scripts' statics as in a new process.</summary>
 public abstract class Play
 {
+	static readonly Dictionary<FieldInfo, object> fresh = new[] { typeof(UnityCallSDK), typeof(GUI_Controller), typeof(GameController) }
+		.SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(field => !field.IsLiteral).ToDictionary(field => field, field => field.GetValue(null));
+
 	protected Play()
 	{
 		Engine.Reset();
 		U3dPlugin.answers.Clear();
 		U3dPlugin.reportsPayments = false;
-		UnityCallSDK.Instance = null;
-		UnityCallSDK.finishInitialize = false;
-		UnityCallSDK.DeadEnemies = UnityCallSDK.adid = 0;
-		UnityCallSDK.channel = UnityCallSDK.bannerid = null;
-		UnityCallSDK.banner30 = true;
-		UnityCallSDK.banner60 = false;
-		GUI_Controller.missionrelive = false;
-		GUI_Controller.showammoobj = true;
-		GUI_Controller.KilledAnimals = GUI_Controller.magzenebullets = GUI_Controller.totalbullets = 0;
-		GameController.waveIndexCounter = 0;
+		foreach (var field in fresh) field.Key.SetValue(null, field.Value);
 		Scenes.Register();
 	}
 
