@@ -37,7 +37,7 @@ namespace UnityEngine
 		{
 			GameObject clone = Engine.Clone((GameObject)(Object)original, null);
 			clone.name = original.name + "(Clone)";
-			Engine.Activate(clone, true);
+			if (clone.activeInHierarchy) Engine.Activate(clone, true);
 			return (T)(Object)clone;
 		}
 	}

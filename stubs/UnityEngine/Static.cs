@@ -83,7 +83,7 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large, InversedLarge, Small, InversedSmall }
+	public enum AndroidActivityIndicatorStyle { Small }
 
 	public static class Handheld
 	{

@@ -59,7 +59,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { Debug.Log("play " + clip.name); }
 	}
 
-	public enum LightShadows { None, Hard, Soft }
+	public enum LightShadows { None, Soft }
 
 	public class Light : Component
 	{
