@@ -27,6 +27,15 @@ public static class Scenes
 		return label;
 	}
 
+	/// <summary>A tappable menu button: its script, an Image and an AudioSource for the click.</summary>
+	static T Button<T>(string name, GameObject parent) where T : Component, new()
+	{
+		GameObject button = Make(name, parent);
+		button.AddComponent<Image>();
+		button.AddComponent<AudioSource>();
+		return button.AddComponent<T>();
+	}
+
 	static Sprite Sprite(string name) { return new Sprite { name = name }; }
 	static AudioClip Click() { return new AudioClip { name = "click" }; }
 	static GUIStyle Style(string name) { return new GUIStyle { name = name }; }
@@ -52,40 +61,31 @@ public static class Scenes
 		{
 			campaign.locked[i] = Make("Locked" + (i + 1), menu.compaign1, false);
 			campaign.unlocked[i] = Make("Unlocked" + (i + 1), menu.compaign1, false);
-			GameObject button = Make((i + 1).ToString(), menu.compaign1);
-			LevelButtonClicker clicker = button.AddComponent<LevelButtonClicker>();
+			LevelButtonClicker clicker = Button<LevelButtonClicker>((i + 1).ToString(), menu.compaign1);
 			clicker.loadcampaign = 1;
 			clicker.Loading = loading;
 			clicker.btnClick = Click();
-			button.AddComponent<Image>();
-			button.AddComponent<AudioSource>();
-			Label("Label", button, (i + 1).ToString());
+			Label("Label", clicker.gameObject, (i + 1).ToString());
 		}
 
 		GameObject settings = Make("Settings");
 		settings.AddComponent<SettingAnimationLoader>();
-		GameObject music = Make("Music", settings);
-		musicController musicToggle = music.AddComponent<musicController>();
+		musicController musicToggle = Button<musicController>("Music", settings);
 		musicToggle.OnTexture = Sprite("musicOn");
 		musicToggle.OffTexture = Sprite("musicOff");
 		musicToggle.bgmusic = Make("BackgroundMusic");
 		musicToggle.btnClick = Click();
-		musicToggle.image = music.AddComponent<Image>();
-		music.AddComponent<AudioSource>();
-		GameObject sound = Make("Sound", settings);
-		soundfxController soundToggle = sound.AddComponent<soundfxController>();
+		musicToggle.image = musicToggle.GetComponent<Image>();
+		soundfxController soundToggle = Button<soundfxController>("Sound", settings);
 		soundToggle.OnTexture = Sprite("soundOn");
 		soundToggle.OffTexture = Sprite("soundOff");
 		soundToggle.btnClick = Click();
-		soundToggle.image = sound.AddComponent<Image>();
-		sound.AddComponent<AudioSource>();
-		GameObject graphics = Make("Graphics", settings);
-		graphicsController graphicsToggle = graphics.AddComponent<graphicsController>();
+		soundToggle.image = soundToggle.GetComponent<Image>();
+		graphicsController graphicsToggle = Button<graphicsController>("Graphics", settings);
 		graphicsToggle.HighTexture = Sprite("graphicsHigh");
 		graphicsToggle.LowTexture = Sprite("graphicsLow");
 		graphicsToggle.btnClick = Click();
-		graphicsToggle.image = graphics.AddComponent<Image>();
-		graphics.AddComponent<AudioSource>();
+		graphicsToggle.image = graphicsToggle.GetComponent<Image>();
 
 		GameObject keyPanel = Make("NumberPackage", null, false);
 		KeyNumberPackage keys = keyPanel.AddComponent<KeyNumberPackage>();

@@ -169,6 +169,12 @@ public class MenuTests : Play
 		Assert.Equal(AboutUI.CompanyName.None, AboutUI.GYManager.GetName("其他公司"));
 	}
 
+	static void EnterKey(string key)
+	{
+		Obj("KeyInput").GetComponent<InputField>().text = key;
+		Tap("NumberPackage", "CheckKey");
+	}
+
 	[Fact]
 	public void GiftKeyGivesRevivesOnce()
 	{
@@ -179,8 +185,7 @@ public class MenuTests : Play
 		Assert.True(Obj("NumberPackage").activeSelf);
 		Assert.False(Obj("Settings").activeSelf);
 		Frame();
-		Obj("KeyInput").GetComponent<InputField>().text = "A1B2C3D4E5F";
-		Tap("NumberPackage", "CheckKey");
+		EnterKey("A1B2C3D4E5F");
 		Assert.True(Obj("KeySuccess").activeSelf);
 		Assert.Equal(8, Prefs("relive"));
 		Assert.Equal(8, UnityCallSDK.ReliveNum);
@@ -190,8 +195,7 @@ public class MenuTests : Play
 		Frame();
 		Obj("NumberPackage").SetActive(true);
 		Frame();
-		Obj("KeyInput").GetComponent<InputField>().text = "A1B2C3D4E5F";
-		Tap("NumberPackage", "CheckKey");
+		EnterKey("A1B2C3D4E5F");
 		Assert.True(Obj("KeyFailure").activeSelf);
 		Assert.Equal(8, Prefs("relive"));
 	}
@@ -205,8 +209,7 @@ public class MenuTests : Play
 		Assert.False(Obj("Gift").activeSelf);
 		Obj("NumberPackage").SetActive(true);
 		Frame();
-		Obj("KeyInput").GetComponent<InputField>().text = "A1B2C3D4E5";
-		Tap("NumberPackage", "CheckKey");
+		EnterKey("A1B2C3D4E5");
 		Assert.True(Obj("KeyFailure").activeSelf);
 		Assert.Equal(0, Prefs("relive"));
 	}
