@@ -131,7 +131,7 @@ public class AboutUI : MonoBehaviour {
 		Debug.Log ("info=="+info);
 		WWW w = new WWW(info);
 		yield return w ;
-		if (w.isDone) {
+		if (w.isDone && string.IsNullOrEmpty (w.error)) {
 			info = w.text;
 			switch (fileName) {
 			case "yhxy":
@@ -144,7 +144,7 @@ public class AboutUI : MonoBehaviour {
 			// Each finished download starts its own resize, so both panels are resized twice.
 			StartCoroutine (ChangeSize ());
 		}
-
+		w.Dispose ();
 	}
 
 }

@@ -253,7 +253,8 @@ public class GUI_Controller : MonoBehaviour
 						Loading.SetActive (true);
 						UnityCallSDK.Instance.CallU3d3Sdk (RestartGame, "113");
 						// RestartGame is both the SDK callback and a 10-second fallback. Invoke
-						// uses scaled time.
+						// uses scaled time, so timeScale is restored first.
+						Time.timeScale = 1;
 						Invoke("RestartGame", 10f);
 					} 
 					else 
@@ -454,6 +455,7 @@ public class GUI_Controller : MonoBehaviour
 					}
 				}
 				if (GUI.Button (new Rect (80, originalHeight/2+60, 274, 80), string.Empty, homestyle)) {
+					UnityCallSDK.DeadEnemies = 0;
 					gamestart = true;
 					Time.timeScale = 1;
 					Radar Rd = playerRadarScript.GetComponent<Radar>();

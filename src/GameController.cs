@@ -203,7 +203,7 @@ public class GameController : MonoBehaviour
     }
     void Update()
     {
-		if (!minimap.gameObject.activeInHierarchy) 
+		if (PlayerPrefs.GetInt ("minimap") != 2 && !minimap.gameObject.activeInHierarchy) 
 		{
 			minimap.gameObject.SetActive(true);
 		}

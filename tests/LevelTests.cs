@@ -9,12 +9,14 @@ public class LevelTests : Play
 	public void LevelSetsUpThenSpawnsTheNextWaveAndMarksIt()
 	{
 		PlayerPrefs.SetInt("gun3Unlock", 1);
+		PlayerPrefs.SetInt("minimap", 2);
 		Level(7);
 		Assert.Equal(14, GameController.enemiesShouldDie);
 		Assert.Equal(12, Count("Deer"));
 		Assert.Equal(700, Obj("Player").transform.position.x);
 		Assert.True(Obj("Gun3").activeSelf);
 		Assert.False(Obj("Gun2").activeSelf);
+		Assert.False(Obj("Minimap").activeSelf);
 		Engine.Run(10.1f);
 		Assert.Equal(0, Count("SpawnPoint"));
 		GameController.waveIndexCounter = 13;
@@ -72,6 +74,7 @@ public class LevelTests : Play
 		Click("pause");
 		Click("retry");
 		Assert.True(Sent("113") && Obj("Loading").activeSelf);
+		Assert.Equal(1, Time.timeScale);
 		Frame();
 		Assert.Equal(0, UnityCallSDK.DeadEnemies);
 		Assert.Equal(1, Time.timeScale);

@@ -160,6 +160,12 @@ public class MenuTests : Play
 		Obj("About").SetActive(false);
 		Obj("About").SetActive(true);
 		Assert.False(Obj("Phone").activeSelf);
+		UnityCallSDK.Instance.GetCompanyName("其他公司");
+		Application.LoadLevel("Menu");
+		Frame();
+		Obj("About").SetActive(true);
+		Engine.Run(0.1f);
+		Assert.Equal(100, Obj("AgreementBackground").GetComponent<RectTransform>().sizeDelta.y);
 	}
 
 	[Fact]

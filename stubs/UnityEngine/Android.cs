@@ -25,15 +25,19 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public readonly string text = "";
+		public readonly string error;
 		public readonly bool isDone = true;
 
 		public WWW(string url)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "www", new Uri(url).Host + new Uri(url).AbsolutePath);
 			if (File.Exists(file)) text = File.ReadAllText(file);
+			else error = "404 Not Found";
 		}
+
+		public void Dispose() { }
 	}
 }
