@@ -141,7 +141,7 @@ public class AboutUI : MonoBehaviour {
                     zc.text = w.text;
                     break;
 			}
-			// Each finished download starts its own resize, so both panels are resized twice.
+			// Each successful download starts its own resize, so both panels are resized twice.
 			StartCoroutine (ChangeSize ());
 		}
 		w.Dispose ();
