@@ -270,8 +270,8 @@ public class GUI_Controller : MonoBehaviour
 					gamestart = true;
 					Time.timeScale = 1;
 					// Radar prefabs are destroyed before leaving the scene.
-					Radar Rd = playerRadarScript.GetComponent<Radar>();
-					Rd.DestroypreviousRadarPrefabs();
+					Radar radar = playerRadarScript.GetComponent<Radar>();
+					radar.DestroypreviousRadarPrefabs();
 					Application.LoadLevel ("Menu");
 				}
 			}
@@ -389,8 +389,8 @@ public class GUI_Controller : MonoBehaviour
 				if (GUI.Button (new Rect (80, originalHeight/2+90, 274, 80), string.Empty, homestyle)) {
 					gamestart = true;
 					Time.timeScale = 1;
-					Radar Rd = playerRadarScript.GetComponent<Radar>();
-					Rd.DestroypreviousRadarPrefabs();
+					Radar radar = playerRadarScript.GetComponent<Radar>();
+					radar.DestroypreviousRadarPrefabs();
 					Application.LoadLevel ("Menu");
 				}
 			}
@@ -458,8 +458,8 @@ public class GUI_Controller : MonoBehaviour
 					UnityCallSDK.DeadEnemies = 0;
 					gamestart = true;
 					Time.timeScale = 1;
-					Radar Rd = playerRadarScript.GetComponent<Radar>();
-					Rd.DestroypreviousRadarPrefabs();
+					Radar radar = playerRadarScript.GetComponent<Radar>();
+					radar.DestroypreviousRadarPrefabs();
 					Application.LoadLevel ("Menu");
 				}
 			}

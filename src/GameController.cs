@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour
 			mainlight.intensity = 0.1f;
 			mainlight.shadows = LightShadows.None;
 		}
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		unlocksGuns ();
 		// Camera and weapon are reparented 1 second after Awake, once playerupper is moved to
 		// player1.
@@ -218,9 +218,9 @@ public class GameController : MonoBehaviour
         {
             waveIndexCounter = 0;
             spawnEnemies(spawnThisEnemyPack);
-            Radar myTabs = playerRadarScript.GetComponent<Radar>();
-            myTabs.DestroypreviousRadarPrefabs();
-            myTabs.callFunction();
+            Radar radar = playerRadarScript.GetComponent<Radar>();
+            radar.DestroypreviousRadarPrefabs();
+            radar.callFunction();
         }
     }
     /// <summary>
