@@ -132,7 +132,6 @@ public class AboutUI : MonoBehaviour {
 		WWW w = new WWW(info);
 		yield return w ;
 		if (w.isDone && string.IsNullOrEmpty (w.error)) {
-			info = w.text;
 			switch (fileName) {
 			case "yhxy":
                     xy.text = w.text;

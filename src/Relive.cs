@@ -27,8 +27,7 @@ public class Relive : MonoBehaviour {
 	/// </summary>
 	public void BuyRelivePackage()
 	{
-		string str = UnityCallSDK.U3dCallSDKReturnString("53", new string[] { "53" });
-		string[] sArray = str.Split(',');
+		string[] sArray = UnityCallSDK.U3dCallSDKReturnString("53", new string[] { "53" }).Split(',');
 		if(sArray[0] == "1")
 		{
 			// LoadAD is passed as the callback that shows the revive tip and hides Text.

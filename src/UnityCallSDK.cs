@@ -125,14 +125,6 @@ public class UnityCallSDK : MonoBehaviour
     {
         try
         {
-            string temp = string.Empty;
-            if (obj != null && obj.Length > 0)
-            {
-                for (int i = 0; i < obj.Length; i++)
-                {
-                    temp += obj[i].ToString() + ",";
-                }
-            }
             // The Java class is created on first use and cached in a static field shared by every
             // call.
             if (U3dPlugin == null)
@@ -164,14 +156,6 @@ public class UnityCallSDK : MonoBehaviour
     {
         try
         {
-            string temp = string.Empty;
-            if (obj != null && obj.Length > 0)
-            {
-                for (int i = 0; i < obj.Length; i++)
-                {
-                    temp += obj[i].ToString() + ",";
-                }
-            }
             if (U3dPlugin == null)
                 U3dPlugin = new AndroidJavaClass(SDK_JAVA_CLASS);
             if (U3dPlugin == null)
