@@ -54,12 +54,12 @@ public class AboutUI : MonoBehaviour {
 		if (UnityCallSDK.Instance.companyName != string.Empty) {
 			companyName.text = UnityCallSDK.Instance.companyName;
 		}
-		string[] isasd = UnityCallSDK.U3dCallSDKReturnString ("100", new string[] {
+		string[] reply = UnityCallSDK.U3dCallSDKReturnString ("100", new string[] {
 			"100"
 		}).Split(',');
 		// Re-checked every time the window opens; only a first field of "1" shows the phone
 		// object.
-		if (isasd [0] == "1") {
+		if (reply [0] == "1") {
 			phone.SetActive(true);
 		} else {
 			phone.SetActive(false);

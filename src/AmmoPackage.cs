@@ -9,18 +9,18 @@ public class AmmoPackage : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		string[] is20 = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
+		string[] reply = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
 			"52"
 		}).Split(',');
 
 		// Reply "1" shows AD; "0", "2" and "3" show Heibao; any other value leaves both as they
 		// were.
-		if(is20[0]=="0" || is20[0]=="2" ||is20[0]=="3"){
+		if(reply[0]=="0" || reply[0]=="2" ||reply[0]=="3"){
 
 			Heibao.SetActive(true);	
 			AD.SetActive(false);
 		}
-		if(is20[0]=="1"){
+		if(reply[0]=="1"){
 			Heibao.SetActive(false);	
 			AD.SetActive(true);	
 		}
@@ -35,15 +35,15 @@ public class AmmoPackage : MonoBehaviour {
 	/// Repeats the check so the choice is refreshed each time the popup opens.
 	/// </summary>
 	private void OnEnable(){
-		string[] is20 = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
+		string[] reply = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
 			"52"
 		}).Split(',');
-		if(is20[0]=="0" || is20[0]=="2" ||is20[0]=="3"){
+		if(reply[0]=="0" || reply[0]=="2" ||reply[0]=="3"){
 
 			Heibao.SetActive(true);	
 			AD.SetActive(false);
 		}
-		if(is20[0]=="1"){
+		if(reply[0]=="1"){
 			Heibao.SetActive(false);	
 			AD.SetActive(true);	
 		}
@@ -51,17 +51,17 @@ public class AmmoPackage : MonoBehaviour {
 
 	//购买子弹
 	public void BuyAmmoPackage(){
-		string[] is20 = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
+		string[] reply = UnityCallSDK.U3dCallSDKReturnString ("52", new string[] {
 			"52"
 		}).Split(',');
-		if(is20[0]=="1"){
+		if(reply[0]=="1"){
 			// Text stays visible until LoadAD runs as the SDK callback.
 			UnityCallSDK.Instance.CallU3d2Sdk (LoadAD,"52");
 			UnityCallSDK.adid = 52;
 			Text.SetActive(true);
 		}
 
-		if(is20[0]=="0" || is20[0]=="2" ||is20[0]=="3"){
+		if(reply[0]=="0" || reply[0]=="2" ||reply[0]=="3"){
 			UnityCallSDK.U3dCallSDK ("2",new string[] {"2"});
 		}
 	}

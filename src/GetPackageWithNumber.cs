@@ -7,8 +7,8 @@ public class GetPackageWithNumber : MonoBehaviour {
 	void Start () {
 		gameObject.SetActive(false);
 		if (UnityCallSDK.channel == "9488" || UnityCallSDK.channel == "9483") {
-			string[] getb = UnityCallSDK.U3dCallSDKReturnString("130",new string[]{"130"}).Split(new[]{','}); 
-			if(getb[0]=="1" || getb[0]=="3"){
+			string[] reply = UnityCallSDK.U3dCallSDKReturnString("130",new string[]{"130"}).Split(new[]{','}); 
+			if(reply[0]=="1" || reply[0]=="3"){
 				gameObject.SetActive(true);
 			}else{
 				gameObject.SetActive(false);

@@ -9,9 +9,9 @@ public class KeyNumberPackage : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (PlayerPrefs.GetString ("keynumber") != null) {
-			string[] key = PlayerPrefs.GetString("keynumber").Split(new[]{','}); 
-			foreach(string okey in key){
-				usedkey.Add(okey) ;
+			string[] keys = PlayerPrefs.GetString("keynumber").Split(new[]{','}); 
+			foreach(string key in keys){
+				usedkey.Add(key) ;
 			}
 		}
 	}

@@ -64,11 +64,11 @@ public class LevelButtonClicker : MonoBehaviour {
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
 
-		string[] isgamepause = UnityCallSDK.U3dCallSDKReturnString ("113", new string[] {
+		string[] reply = UnityCallSDK.U3dCallSDKReturnString ("113", new string[] {
 			"113"
 		}).Split(',');
 		// Replies "1" and "3" route through the SDK with LoadLevelname as callback.
-		if (isgamepause [0] == "1" || isgamepause [0] == "3") {
+		if (reply [0] == "1" || reply [0] == "3") {
 			Loading.SetActive (true);
 			UnityCallSDK.Instance.CallU3d3Sdk (LoadLevelname, "113");
 			UnityCallSDK.loadlevel = levelname;
